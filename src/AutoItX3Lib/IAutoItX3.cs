@@ -1,0 +1,27 @@
+using AutoItX3Lib;
+using Microsoft.Office.Core;
+using System.Runtime;
+using System.Runtime.InteropServices;
+using Microsoft.Office;
+
+namespace AutoItX3Lib
+{
+    [ComImport]
+    [TypeIdentifier]
+    [Guid("3D54C6B8-D283-40E0-8FAB-C97F05947EE8")]
+    public interface IAutoItX3
+    {
+        /// Return type: void
+        ///sStringSendText: BSTR->OLECHAR*
+        ///nMode: int
+        [DispId(73)]
+        void Send([MarshalAs(UnmanagedType.BStr), In()] string strSendText, [In()] int nMode = 0);
+
+        /// Return type: int
+        ///sTitle: BSTR->OLECHAR*
+        ///sText: BSTR->OLECHAR*
+        ///iTimeout: int
+        [DispId(107)]
+        int WinWaitActive([MarshalAs(UnmanagedType.BStr), In()] string strTitle, [MarshalAs(UnmanagedType.BStr), In()] string strText = "", [In()] int nTimeout = 0);
+    }
+}
