@@ -7,7 +7,6 @@ using Microsoft.Office;
 namespace AutoItX3Lib
 {
     [ComImport]
-    [TypeIdentifier]
     [Guid("3D54C6B8-D283-40E0-8FAB-C97F05947EE8")]
     public interface IAutoItX3
     {

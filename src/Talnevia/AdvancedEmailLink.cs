@@ -1,5 +1,4 @@
 using DotNetBrowser;
-using DotNetBrowser.Logging;
 using DotNetBrowser.WinForms;
 using System;
 using System.Net;
@@ -12,7 +11,6 @@ using Talnevia.CrossFunctions;
 using System.Threading;
 using static System.Net.WebRequestMethods;
 using DotNetBrowser.Events;
-using Talnevia.ThreadJobs;
 using System.Runtime.Remoting.Contexts;
 
 namespace Talnevia

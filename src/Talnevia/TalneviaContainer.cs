@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Talnevia.MessageObjects;
 using System.IO;
 using Talnevia.CrossFunctions;
-using DotNetBrowser.Logging;
 using System.Diagnostics;
 
 namespace Talnevia

@@ -1,5 +1,3 @@
-using Talnevia.Outlook.AddIn.Dashboards.ObjectLookup;
-using Talnevia.Outlook.Utility;
 using Microsoft.Office.Interop.Outlook;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -43,6 +41,7 @@ namespace Talnevia.MessageObjects
     {
         public static TheRibbon theRibbon = null;
         public static Microsoft.Office.Interop.Outlook.Application app = null;
+        public static Microsoft.Office.Tools.CustomTaskPane taskPane = null;
 
         public static TheRibbon getRibbonInstance()
         {

@@ -7,7 +7,6 @@ namespace Microsoft.Office.Core
     
 
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("000C0395-0000-0000-C000-000000000046")]
     public interface IRibbonControl
     {
@@ -23,7 +22,6 @@ namespace Microsoft.Office.Core
     /// Specifies the kind of restrictions to be applied on the task pane
     /// when it is docked.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoCTPDockPositionRestrict")]
     public enum MsoCTPDockPositionRestrict
     {
         msoCTPDockPositionRestrictNone = 0,
@@ -41,7 +39,6 @@ namespace Microsoft.Office.Core
     /// to get access to the Ribbon XML from the COM Add-in.
     /// </remarks>
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("000C0396-0000-0000-C000-000000000046")]
     public interface IRibbonExtensibility
     {
@@ -54,7 +51,6 @@ namespace Microsoft.Office.Core
     /// Interface from Ribbon to the COM Add-in.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("000C03A7-0000-0000-C000-000000000046")]
     public interface IRibbonUI
     {

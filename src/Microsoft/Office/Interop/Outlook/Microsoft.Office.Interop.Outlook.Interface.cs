@@ -14,7 +14,6 @@ namespace Microsoft.Office.Interop.Outlook
     ///        The AddressEntry object has been extended in Outlook 2002 to support a safer underlying architecture by using the new Contacts Address Provider. All AddressEntry objects now indirectly support the properties and methods from the ContactItem class and its substructures (Email, FileAs, MemberEmail, AddressEntry, and so on). Any code that worked with previous programming models should continue to work without change.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("0006304B-0000-0000-C000-000000000046")]
     public interface AddressEntry
     {
@@ -53,7 +52,6 @@ namespace Microsoft.Office.Interop.Outlook
         }
     }
 
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlImportance")]
     public enum OlImportance
     {
         olImportanceLow = 0,
@@ -63,7 +61,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Specifies the standard set of Outlook items.
     /// </summary>
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlItemType")]
     public enum OlItemType
     {
         olMailItem = 0,
@@ -78,8 +75,132 @@ namespace Microsoft.Office.Interop.Outlook
         olMobileItemMMS = 12,
     }
 
+    /// <summary>
+    /// Represents the entire Outlook application.
+    /// </summary>
     [ComImport()]
-    [TypeIdentifier()]
+    [Guid("00063001-0000-0000-C000-000000000046")]
+    public interface Application
+    {
+        [DispId(0xF000)]
+        Application Application
+        {
+            [return: MarshalAs(UnmanagedType.Interface)]
+            [DispId(0xF000)]
+            get;
+        }
+        [DispId(0x111)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Explorer ActiveExplorer();
+        [DispId(0x10A)]
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        dynamic CreateItem([In()] OlItemType ItemType);
+
+        event ApplicationEvents_11_ItemSendEventHandler ItemSend;
+    }
+
+    /// <summary>
+    /// Represents the window in which the contents of a folder are displayed.
+    /// </summary>
+    [ComImport()]
+    [Guid("00063003-0000-0000-C000-000000000046")]
+    public interface Explorer
+    {
+        [DispId(0x2204)]
+        Selection Selection
+        {
+            [return: MarshalAs(UnmanagedType.Interface)]
+            [DispId(0x2204)]
+            get;
+        }
+
+        event ExplorerEvents_10_SelectionChangeEventHandler SelectionChange;
+        event ExplorerEvents_10_InlineResponseEventHandler InlineResponse;
+    }
+
+    /// <summary>
+    /// Represents the window in which an Outlook item is displayed.
+    /// </summary>
+    [ComImport()]
+    [Guid("00063005-0000-0000-C000-000000000046")]
+    public interface Inspector
+    {
+        [DispId(0x2102)]
+        object CurrentItem
+        {
+            [return: MarshalAs(UnmanagedType.IDispatch)]
+            [DispId(0x2102)]
+            get;
+        }
+    }
+
+    /// <summary>
+    /// Represents a mail message.
+    /// </summary>
+    [ComImport()]
+    [Guid("00063034-0000-0000-C000-000000000046")]
+    public interface MailItem
+    {
+        [DispId(0xF003)]
+        string EntryID { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xF003)] get; }
+        [DispId(0xF025)]
+        string ConversationID { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xF025)] get; }
+        [DispId(0xC1A)]
+        string SenderName { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xC1A)] get; }
+        [DispId(0xC1F)]
+        string SenderEmailAddress { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xC1F)] get; }
+        [DispId(0xE04)]
+        string To { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xE04)] get; [param: In()] [param: MarshalAs(UnmanagedType.BStr)] [DispId(0xE04)] set; }
+        [DispId(0xE03)]
+        string CC { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xE03)] get; }
+        [DispId(0xE02)]
+        string BCC { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xE02)] get; }
+        [DispId(0xF814)]
+        Recipients Recipients { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0xF814)] get; }
+        [DispId(0x37)]
+        string Subject { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0x37)] get; }
+        [DispId(0x9100)]
+        string Body { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0x9100)] get; }
+        [DispId(0xF404)]
+        string HTMLBody { [return: MarshalAs(UnmanagedType.BStr)] [DispId(0xF404)] get; }
+        [DispId(0x39)]
+        DateTime SentOn { [DispId(0x39)] get; }
+        [DispId(0xF815)]
+        Attachments Attachments { [return: MarshalAs(UnmanagedType.Interface)] [DispId(0xF815)] get; }
+        [DispId(0x17)]
+        OlImportance Importance { [DispId(0x17)] get; [param: In()] [DispId(0x17)] set; }
+
+        [DispId(0xF0A6)]
+        void Display([In()] [MarshalAs(UnmanagedType.Struct)] object Modal);
+        [DispId(0xF075)]
+        void Send();
+    }
+
+    /// <summary>
+    /// Provides the ability to create, get, set, and delete properties on objects.
+    /// </summary>
+    [ComImport()]
+    [Guid("0006302D-0000-0000-C000-000000000046")]
+    public interface PropertyAccessor
+    {
+        [DispId(0xFA09)]
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object GetProperty([In()] [MarshalAs(UnmanagedType.BStr)] string SchemaName);
+    }
+
+    [ComImport()]
+    [Guid("0006303B-0000-0000-C000-000000000046")]
+    public interface Recipients : IEnumerable
+    {
+        [DispId(80)]
+        int Count
+        {
+            [DispId(80)]
+            get;
+        }
+    }
+
+    [ComImport()]
     [Guid("00063007-0000-0000-C000-000000000046")]
     public interface Attachment
     {
@@ -106,7 +227,6 @@ namespace Microsoft.Office.Interop.Outlook
     }
 
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("0006303C-0000-0000-C000-000000000046")]
     [System.Reflection.DefaultMemberAttribute("Item")]
     public interface Attachments : IEnumerable
@@ -122,7 +242,6 @@ namespace Microsoft.Office.Interop.Outlook
 
 
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("00063087-0000-0000-C000-000000000046")]
     public interface Selection : IEnumerable
     {
@@ -154,7 +273,6 @@ namespace Microsoft.Office.Interop.Outlook
     ///    contact, such as the e-mail address, fax number, or birthday.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier()]
     [Guid("00063045-0000-0000-C000-000000000046")]
     public interface Recipient
     {
@@ -174,16 +292,13 @@ namespace Microsoft.Office.Interop.Outlook
 
 
 
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ApplicationEvents_11_ItemSendEventHandler")]
     public delegate void ApplicationEvents_11_ItemSendEventHandler(
         [MarshalAs(UnmanagedType.IDispatch)] [In] object Item, 
         [In][Out] ref bool Cancel);
 
     
     
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ExplorerEvents_10_InlineResponseEventHandler")]
     public delegate void ExplorerEvents_10_InlineResponseEventHandler([MarshalAs(UnmanagedType.IDispatch)] object Item);
     
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ExplorerEvents_10_SelectionChangeEventHandler")]
     public delegate void ExplorerEvents_10_SelectionChangeEventHandler();
 }

@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Talnevia.Tests
+{
+    // The panel's own jobs, driven as the page drives them: script run in the panel's browser.
+    public class PanelTests : IClassFixture<PanelFixture>
+    {
+        private readonly PanelFixture panel;
+
+        public PanelTests(PanelFixture panel)
+        {
+            this.panel = panel;
+        }
+
+        [Fact]
+        public void PanelLoadsTheConfiguredPageAndMakesItsAppData()
+        {
+            Assert.Equal(PanelFixture.BaseUrl + "outlook-container-index.html", panel.Container.browser.URL);
+            Assert.Equal("function", panel.Run("typeof CSharpLinkEmail"));
+            Assert.True(Directory.Exists(Path.Combine(panel.AppDataDir, "cache")));
+            Assert.True(File.Exists(Path.Combine(panel.AppDataDir, "log.txt")));
+        }
+
+        [Fact]
+        public void ScriptsAreCachedPerVersionUnlessThePageAsksForNone()
+        {
+            Func<string, bool, string> download = (version, useCache) => panel.Run("DownloadResource(JSON.stringify({ files: ['scripts/a.js', 'scripts/b.js'], version: '"
+                + version + "', useCache: " + useCache.ToString().ToLower() + " }))");
+            var cacheDir = Path.Combine(panel.AppDataDir, "cache");
+
+            Assert.Equal("// scripts/a.js #1\n// scripts/b.js #1\n", download("1", true));
+            Assert.Equal("// scripts/a.js #1\n// scripts/b.js #1\n", download("1", true));
+            Assert.Equal("// scripts/a.js #2\n// scripts/b.js #2\n", download("2", true));
+            Assert.Equal(new[] { "_2" }, Directory.GetFiles(cacheDir).Select(f => f.Substring(f.LastIndexOf('_'))));
+            Assert.Equal("// scripts/a.js #3\n// scripts/b.js #3\n", download("2", false));
+            Assert.Equal("// scripts/a.js #4\n// scripts/b.js #4\n", download("3", false));
+            Assert.Single(Directory.GetFiles(cacheDir));
+        }
+
+        [Fact]
+        public void StorageIsSavedAndReadBack()
+        {
+            panel.Run("SaveJStorage(JSON.stringify({ note: 'kept' }))");
+            Assert.Equal("{\"note\":\"kept\"}", panel.Run("GetJStorage()"));
+            Assert.Equal("{\"note\":\"kept\"}", File.ReadAllText(Path.Combine(panel.AppDataDir, "userdata.json")));
+        }
+
+        [Fact]
+        public void OnlyWebAndMailLinksAreOpened()
+        {
+            foreach (var link in new[] { "http://crm.test/a", "https://crm.test/b", "mailto:ann@crm.test", "file:///etc/passwd", "javascript:alert(1)" })
+            {
+                panel.Run("OpenALink('" + link + "')");
+            }
+
+            var refused = File.ReadAllLines(Path.Combine(panel.AppDataDir, "log.txt")).Where(l => l.Contains("Link not opened"));
+            Assert.Equal(new[] { "file:///etc/passwd", "javascript:alert(1)" }, refused.Select(l => l.Substring(l.IndexOf(": ") + 2)));
+        }
+
+        [Fact]
+        public void VersionIsTheSetting()
+        {
+            Assert.Equal("2.5.0", panel.Run("GetAddinVersion()"));
+        }
+    }
+}
