@@ -115,6 +115,7 @@ namespace Talnevia
             var urlDebug = view.Browser.GetRemoteDebuggingURL();
             if(AppData.getEnvironment() == "dev")
             {
+                new TalneviaConsole(this.browser, urlDebug).Show();
                 Process.Start(urlDebug);
             }
 

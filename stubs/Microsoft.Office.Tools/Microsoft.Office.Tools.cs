@@ -116,7 +116,13 @@ namespace Microsoft.Office.Tools.Outlook
         // The host's calls: load the add-in with its own settings file, start it, take its ribbon, stop it.
         public static OutlookAddInBase Load(string assemblyPath, Factory factory, IServiceProvider host)
         {
+            // Mono reads the settings file from the domain's own setup, not from APP_CONFIG_FILE.
             AppDomain.CurrentDomain.SetData("APP_CONFIG_FILE", assemblyPath + ".config");
+            var setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(AppDomain.CurrentDomain);
+            if (setup != null)
+            {
+                ((AppDomainSetup)setup).ConfigurationFile = assemblyPath + ".config";
+            }
             var type = Assembly.LoadFrom(assemblyPath).GetTypes().First(t => t.IsSubclassOf(typeof(OutlookAddInBase)));
             return (OutlookAddInBase)Activator.CreateInstance(type, factory, host);
         }

@@ -6,11 +6,12 @@ using Xunit;
 namespace Talnevia.Tests
 {
     // The panel's own jobs, driven as the page drives them: script run in the panel's browser.
-    public class PanelTests : IClassFixture<PanelFixture>
+    [Collection("Outlook")]
+    public class PanelTests
     {
-        private readonly PanelFixture panel;
+        private readonly OutlookFixture panel;
 
-        public PanelTests(PanelFixture panel)
+        public PanelTests(OutlookFixture panel)
         {
             this.panel = panel;
         }
@@ -18,7 +19,7 @@ namespace Talnevia.Tests
         [Fact]
         public void PanelLoadsTheConfiguredPageAndMakesItsAppData()
         {
-            Assert.Equal(PanelFixture.BaseUrl + "outlook-container-index.html", panel.Container.browser.URL);
+            Assert.Equal(OutlookFixture.BaseUrl + "outlook-container-index.html", panel.Container.browser.URL);
             Assert.Equal("function", panel.Run("typeof CSharpLinkEmail"));
             Assert.True(Directory.Exists(Path.Combine(panel.AppDataDir, "cache")));
             Assert.True(File.Exists(Path.Combine(panel.AppDataDir, "log.txt")));

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -13,16 +15,23 @@ using Xunit;
 namespace Talnevia.Tests
 {
     // Serves the CRM page stand-ins of stubs/web, and scripts that count their downloads, at the tests' baseUrl;
-    // keeps the add-in's app data in a folder of its own; opens the panel.
-    public class PanelFixture : IDisposable
+    // keeps the add-in's app data in a folder of its own; starts the add-in in the Outlook stand-in.
+    [CollectionDefinition("Outlook")]
+    public class OutlookCollection : ICollectionFixture<OutlookFixture>
+    {
+    }
+
+    public class OutlookFixture : IDisposable
     {
         public static readonly string BaseUrl = ConfigurationManager.AppSettings["baseUrl"];
         public readonly string AppDataDir;
         public readonly Dictionary<string, int> Downloads = new Dictionary<string, int>();
         public readonly TalneviaContainer Container;
+        public readonly Outlook.MainWindow Window;
+        public readonly StringWriter Output = new StringWriter();
         private readonly HttpListener listener = new HttpListener();
 
-        public PanelFixture()
+        public OutlookFixture()
         {
             var home = Path.Combine(Path.GetTempPath(), "talnevia-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
@@ -30,8 +39,10 @@ namespace Talnevia.Tests
             listener.Prefixes.Add(BaseUrl);
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
-            Container = new TalneviaContainer();
-            Container.CreateControl();
+            Console.SetOut(Output);
+            Window = Outlook.Program.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailbox.json"));
+            Window.Show();
+            Container = Globals.ThisAddIn.container;
             WaitFor(() => Container.browserIsReady);
         }
 
@@ -58,6 +69,18 @@ namespace Talnevia.Tests
         public string Run(string script)
         {
             return Container.browser.ExecuteJavaScriptAndReturnValue(script).GetString();
+        }
+
+        public Outlook.Mail Mail(int index)
+        {
+            return (Outlook.Mail)Window.Controls.OfType<ListBox>().Single().Items[index];
+        }
+
+        // A click on a window's button, as the user makes it.
+        public static void Click(Control window, string name)
+        {
+            var button = window.Controls.Find(name, true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         public static void WaitFor(Func<bool> condition)
