@@ -21,6 +21,8 @@ namespace Talnevia.Tests
         {
             Assert.Equal(OutlookFixture.BaseUrl + "outlook-container-index.html", panel.Container.browser.URL);
             Assert.Equal("function", panel.Run("typeof CSharpLinkEmail"));
+            Assert.True(Talnevia.MessageObjects.ObjectHandler.taskPane.Visible);
+            Assert.All(new[] { "btnToggleCorr", "btnLinkEmail", "btnAdvancedLinkEmail", "btnLinkAndSend" }, id => Assert.Single(panel.Window.Controls.Find(id, true)));
             Assert.True(Directory.Exists(Path.Combine(panel.AppDataDir, "cache")));
             Assert.True(File.Exists(Path.Combine(panel.AppDataDir, "log.txt")));
         }
