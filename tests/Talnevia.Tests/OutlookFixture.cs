@@ -58,7 +58,7 @@ namespace Talnevia.Tests
                 {
                     Downloads[path] = Downloads.TryGetValue(path, out var count) ? count + 1 : 1;
                     body = path.StartsWith("scripts/")
-                        ? Encoding.UTF8.GetBytes("// " + path + " #" + Downloads[path] + "\n")
+                        ? Encoding.UTF8.GetBytes("// " + path + context.Request.Url.Query + " #" + Downloads[path] + "\n")
                         : File.ReadAllBytes(Path.Combine(web, path));
                 }
                 context.Response.OutputStream.Write(body, 0, body.Length);

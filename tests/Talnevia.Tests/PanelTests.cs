@@ -34,13 +34,32 @@ namespace Talnevia.Tests
                 + version + "', useCache: " + useCache.ToString().ToLower() + " }))");
             var cacheDir = Path.Combine(panel.AppDataDir, "cache");
 
-            Assert.Equal("// scripts/a.js #1\n// scripts/b.js #1\n", download("1", true));
-            Assert.Equal("// scripts/a.js #1\n// scripts/b.js #1\n", download("1", true));
-            Assert.Equal("// scripts/a.js #2\n// scripts/b.js #2\n", download("2", true));
+            Assert.Equal("// scripts/a.js?av=1 #1\n// scripts/b.js?av=1 #1\n", download("1", true));
+            Assert.Equal("// scripts/a.js?av=1 #1\n// scripts/b.js?av=1 #1\n", download("1", true));
+            Assert.Equal("// scripts/a.js?av=2 #2\n// scripts/b.js?av=2 #2\n", download("2", true));
             Assert.Equal(new[] { "_2" }, Directory.GetFiles(cacheDir).Select(f => f.Substring(f.LastIndexOf('_'))));
-            Assert.Equal("// scripts/a.js #3\n// scripts/b.js #3\n", download("2", false));
-            Assert.Equal("// scripts/a.js #4\n// scripts/b.js #4\n", download("3", false));
+            Assert.Equal("// scripts/a.js?av=2 #3\n// scripts/b.js?av=2 #3\n", download("2", false));
+            Assert.Equal("// scripts/a.js?av=3 #4\n// scripts/b.js?av=3 #4\n", download("3", false));
             Assert.Single(Directory.GetFiles(cacheDir));
+        }
+
+        [Fact]
+        public void ScriptAddressesKeepTheirQueryAndFailuresAreLogged()
+        {
+            var script = panel.Run("DownloadResource(JSON.stringify({ files: ['scripts/c.js?lang=en', '" + OutlookFixture.BaseUrl
+                + "scripts/d.js', 'http://localhost:1/e.js'], version: 7, useCache: false }))");
+
+            Assert.Equal("// scripts/c.js?lang=en&av=7 #1\n// scripts/d.js?av=7 #1\n", script);
+            Assert.Contains("Can not download http://localhost:1/e.js?av=7#av=", File.ReadAllText(Path.Combine(panel.AppDataDir, "log.txt")));
+        }
+
+        [Fact]
+        public void StorageReadsEmptyWhenNothingWasSaved()
+        {
+            File.Delete(Path.Combine(panel.AppDataDir, "userdata.json"));
+
+            Assert.Equal("", panel.Run("GetJStorage()"));
+            Assert.Contains("File Not Found while reading JStorage", File.ReadAllText(Path.Combine(panel.AppDataDir, "log.txt")));
         }
 
         [Fact]
