@@ -61,21 +61,15 @@ namespace DotNetBrowser
 
     public class BrowserContextParams
     {
-        public string StorageDirectory { get; }
-
         public BrowserContextParams(string storageDirectory)
         {
-            StorageDirectory = storageDirectory;
         }
     }
 
     public class BrowserContext
     {
-        public BrowserContextParams Params { get; }
-
         public BrowserContext(BrowserContextParams contextParams)
         {
-            Params = contextParams;
         }
     }
 
@@ -155,7 +149,7 @@ namespace DotNetBrowser
             {
                 Report("ERROR", "Failed to load " + url + ": " + ex.Message, "");
             }
-            FinishLoadingFrameEvent?.Invoke(this, new FinishLoadingEventArgs(url, true));
+            FinishLoadingFrameEvent?.Invoke(this, new FinishLoadingEventArgs(url));
         }
 
         private JsValue Run(string code)
@@ -230,12 +224,10 @@ namespace DotNetBrowser.Events
     public class FinishLoadingEventArgs : EventArgs
     {
         public string ValidatedURL { get; }
-        public bool IsMainFrame { get; }
 
-        public FinishLoadingEventArgs(string url, bool isMainFrame)
+        public FinishLoadingEventArgs(string url)
         {
             ValidatedURL = url;
-            IsMainFrame = isMainFrame;
         }
     }
 
