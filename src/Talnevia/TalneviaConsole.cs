@@ -20,12 +20,13 @@ namespace Talnevia
             this.txtConsoleDisplay.AppendText("Debug URL: " + debugUrl + "#\n\n======\n");
             this.browser = br;
             this.browser.ConsoleMessageEvent += new ConsoleMessageHandler(Browser_ConsoleMessageEvent);
+            this.Disposed += (sender, e) => this.browser.ConsoleMessageEvent -= Browser_ConsoleMessageEvent;
 
         }
 
         private void Browser_ConsoleMessageEvent(object sender, ConsoleEventArgs e)
         {
-            this.txtConsoleDisplay.AppendText(e.Level + " => " + e.Message + " at " + e.LineNumber + " => " + e.Source + "#\n\n======\n");
+            this.BeginInvoke((Action)(() => this.txtConsoleDisplay.AppendText(e.Level + " => " + e.Message + " at " + e.LineNumber + " => " + e.Source + "#\n\n======\n")));
         }
 
         private void btnSubmitCMD_Click(object sender, EventArgs e)

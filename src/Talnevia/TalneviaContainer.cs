@@ -95,7 +95,10 @@ namespace Talnevia
 
         void InitBrowser()
         {
-            BrowserPreferences.SetChromiumSwitches("--remote-debugging-port=1902");
+            if (AppData.getEnvironment() == "dev")
+            {
+                BrowserPreferences.SetChromiumSwitches("--remote-debugging-port=1902");
+            }
             BrowserContextParams browserContextParams = new BrowserContextParams(AppData.getBrowserDataDir());
             this.browser = BrowserFactory.Create(new BrowserContext(browserContextParams));
 

@@ -125,7 +125,7 @@ namespace Talnevia
             //encode email body to base64
             var encodeHtmlBody = Utility.base64Encode(FocusingEmail.BodyHTML);
 
-            FocusingEmail.Subject = EscapeForJs(FocusingEmail.Subject);
+            var subject = EscapeForJs(FocusingEmail.Subject);
 
             String listTo = String.Join(";", FocusingEmail.ToEmailAddress);
             Globals.ThisAddIn.container.browser.ExecuteJavaScriptAndReturnValue("CSharpLinkEmail('"
@@ -134,13 +134,14 @@ namespace Talnevia
                 + EscapeForJs(listTo) + "', '"
                 + EscapeForJs(FocusingEmail.CC) + "', '"
                 + EscapeForJs(FocusingEmail.BCC) + "', '"
-                + FocusingEmail.Subject + "', '"
+                + subject + "', '"
                 + encodeHtmlBody + "', '"
                 + FocusingEmail.SentOn + "')");
 
             btnLinkEmail_Label = "Linked";
             btnLinkEmail_Enable = false;
             ribbon.InvalidateControl("btnLinkEmail");
+            ribbon.InvalidateControl("btnLinkEmailOnRead");
         }
 
         //onetime link to email advance
@@ -225,10 +226,16 @@ namespace Talnevia
             "ActiveInlineResponse",
             BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty,
             null, e, null) as Microsoft.Office.Interop.Outlook.MailItem;
+            if (inlineResponse == null)
+            {
+                return;
+            }
             inlineResponse.Display(false);
             var AutoIt = new AutoItX3();
-            AutoIt.WinWaitActive("[REGEXPTITLE:(RE:|FW:).+]");
-            AutoIt.Send("{ALT}+H+T+M+S");
+            if (AutoIt.WinWaitActive("[REGEXPTITLE:(RE:|FW:).+]", "", 10) == 1)
+            {
+                AutoIt.Send("{ALT}+H+T+M+S");
+            }
         }
 
         // link and send from new email item
@@ -296,7 +303,7 @@ namespace Talnevia
                 FocusingEmail.Subject = "";
             }
 
-            FocusingEmail.Subject = EscapeForJs(FocusingEmail.Subject);
+            var subject = EscapeForJs(FocusingEmail.Subject);
 
             var listTo = String.Join(";", FocusingEmail.ToEmailAddress);
             Globals.ThisAddIn.container.browser.ExecuteJavaScriptAndReturnValue("CSharpLinkEmail('"
@@ -305,7 +312,7 @@ namespace Talnevia
                 + EscapeForJs(listTo) + "', '"
                 + EscapeForJs(FocusingEmail.CC) + "', '"
                 + EscapeForJs(FocusingEmail.BCC) + "', '"
-                + FocusingEmail.Subject + "', '"
+                + subject + "', '"
                 + encodeHtmlBody + "', '"
                 + FocusingEmail.SentOn + "')");
 

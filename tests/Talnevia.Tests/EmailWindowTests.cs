@@ -72,5 +72,21 @@ namespace Talnevia.Tests
             Assert.Contains("AutoIt sends: {ALT}+H+T+M+S", outlook.Output.ToString());
             reply.Window.Close();
         }
+
+        [Fact]
+        public void LinkAndSendInTheMainWindowPressesNothingWithoutAReplyWindow()
+        {
+            outlook.Window.Select(outlook.Mail(1));
+            OutlookFixture.Click(outlook.Window, "Reply");
+            var reply = (Outlook.Mail)outlook.Window.ActiveInlineResponse;
+            reply.Subject = "AW: Meeting on Thursday";
+            var before = outlook.Output.ToString().Length;
+            OutlookFixture.Click(outlook.Window, "btnLinkAndSend");
+
+            Assert.DoesNotContain("AutoIt sends", outlook.Output.ToString().Substring(before));
+            reply.Window.Close();
+            outlook.Window.Select(outlook.Mail(0));
+            Assert.Null(Record.Exception(() => ObjectHandler.theRibbon.btnLinkAndSend_Click(null)));
+        }
     }
 }

@@ -82,16 +82,16 @@ namespace Talnevia.Tests
         [Fact]
         public void ConsoleShowsThePageMessagesAndRunsWhatIsTyped()
         {
-            using (var console = new TalneviaConsole(outlook.Container.browser, outlook.Container.browser.GetRemoteDebuggingURL()))
+            using (var console = new TalneviaConsole(outlook.Container.browser, "http://localhost:1902/"))
             {
+                console.Show();
                 var display = console.Controls.Find("txtConsoleDisplay", true).Single();
                 outlook.Run("console.log('hello from the page')");
                 console.Controls.Find("txtConsoleInput", true).Single().Text = "console.log('typed ' + 6 * 7)";
                 OutlookFixture.Click(console, "btnSubmitCMD");
 
                 Assert.Contains("Debug URL: http://localhost:1902/#", display.Text);
-                Assert.Contains("LOG => hello from the page", display.Text);
-                Assert.Contains("LOG => typed 42", display.Text);
+                OutlookFixture.WaitFor(() => display.Text.Contains("LOG => hello from the page") && display.Text.Contains("LOG => typed 42"));
             }
         }
     }

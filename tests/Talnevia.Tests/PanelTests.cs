@@ -25,6 +25,7 @@ namespace Talnevia.Tests
             Assert.All(new[] { "btnToggleCorr", "btnLinkEmail", "btnAdvancedLinkEmail", "btnLinkAndSend" }, id => Assert.Single(panel.Window.Controls.Find(id, true)));
             Assert.True(Directory.Exists(Path.Combine(panel.AppDataDir, "cache")));
             Assert.True(File.Exists(Path.Combine(panel.AppDataDir, "log.txt")));
+            Assert.Null(panel.Container.browser.GetRemoteDebuggingURL());
         }
 
         [Fact]
@@ -44,13 +45,17 @@ namespace Talnevia.Tests
         }
 
         [Fact]
-        public void ScriptAddressesKeepTheirQueryAndFailuresAreLogged()
+        public void ScriptAddressesKeepTheirQueryAndFailuresAreLoggedAndNotCached()
         {
             var script = panel.Run("DownloadResource(JSON.stringify({ files: ['scripts/c.js?lang=en', '" + OutlookFixture.BaseUrl
                 + "scripts/d.js', 'http://localhost:1/e.js'], version: 7, useCache: false }))");
 
             Assert.Equal("// scripts/c.js?lang=en&av=7 #1\n// scripts/d.js?av=7 #1\n", script);
             Assert.Contains("Can not download http://localhost:1/e.js?av=7#av=", File.ReadAllText(Path.Combine(panel.AppDataDir, "log.txt")));
+
+            var failing = "DownloadResource(JSON.stringify({ files: ['scripts/f.js', 'http://localhost:1/e.js'], version: 8 }))";
+            Assert.Equal("// scripts/f.js?av=8 #1\n", panel.Run(failing));
+            Assert.Equal("// scripts/f.js?av=8 #2\n", panel.Run(failing));
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace Talnevia.CrossFunctions
             catch (System.Exception ex)
             {
                 Logger.write("File Not Found while reading JStorage");
-                return JSValue.Create(content); ;
+                return JSValue.Create(""); ;
             }
         }
     }

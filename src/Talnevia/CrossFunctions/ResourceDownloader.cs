@@ -20,7 +20,7 @@ namespace Talnevia.CrossFunctions
             {
                 string newUrl = url;
                 //If the url is something like "/Scripts/A.js"
-                if (url.IndexOf("http") == -1)
+                if (!url.StartsWith("http"))
                 {
                     newUrl = AppData.getBaseUrl() + url;
                 }
@@ -67,7 +67,7 @@ namespace Talnevia.CrossFunctions
 
             List<string> urls = ResourceDownloader.prepareUrl(scripts, version);
             string webContent = "";
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
             //If development mode:
             //-> not use caching
             //-> not care if resource version is specified
@@ -106,6 +106,7 @@ namespace Talnevia.CrossFunctions
                 Logger.write("Download from cache " + urlKey + "#" + version);
                 return cachedResource;
             }
+            bool downloadFailed = false;
             foreach (string url in urls)
             {
                 //Append Random Tag to bypass caching resource
@@ -119,10 +120,14 @@ namespace Talnevia.CrossFunctions
                 catch (WebException ex)
                 {
                     Logger.write("Can not download " + latestUrl);
+                    downloadFailed = true;
                 }
             }
-            //Save Using MD5 Hash Name
-            AppCaching.saveVersion(version, urlKey, webContent);
+            //Save Using MD5 Hash Name, only when every script was downloaded
+            if (!downloadFailed)
+            {
+                AppCaching.saveVersion(version, urlKey, webContent);
+            }
             
 
             return webContent;

@@ -44,7 +44,7 @@ namespace Talnevia.Utils
         {
             foreach (var file in Directory.GetFiles(AppData.getCacheDir()))
             {
-                if (file.IndexOf("_" + currentVersion) == -1)
+                if (!file.EndsWith("_" + currentVersion))
                 {
                     //Delete if file name not match with version.
                     File.Delete(file);
