@@ -103,7 +103,7 @@ namespace Talnevia
             this.browser = BrowserFactory.Create(new BrowserContext(browserContextParams));
 
             BrowserView view = new WinFormsBrowserView(this.browser);
-            this.Controls.Add((Control)(object)view);
+            this.Controls.Add((Control)view);
             var postPopupURL = "";
             if (AppData.getCode() != "pri")
             {

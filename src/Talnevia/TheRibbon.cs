@@ -190,7 +190,7 @@ namespace Talnevia
         {
             if (FocusingEmail.OpenningAdvancedLink != null)
             {
-                ((IDisposable)FocusingEmail.OpenningAdvancedLink.browser).Dispose();
+                FocusingEmail.OpenningAdvancedLink.browser.Dispose();
                 FocusingEmail.OpenningAdvancedLink.Dispose();
             }
             var advanceEmailLink = new AdvancedEmailLink();
@@ -221,11 +221,11 @@ namespace Talnevia
 
         public void btnLinkAndSend_Click(Office.IRibbonControl control)
         {
-            var e = ObjectHandler.app.ActiveExplorer();
-            var inlineResponse = ObjectHandler.app.ActiveExplorer().GetType().InvokeMember(
+            var explorer = ObjectHandler.app.ActiveExplorer();
+            var inlineResponse = explorer.GetType().InvokeMember(
             "ActiveInlineResponse",
             BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty,
-            null, e, null) as Microsoft.Office.Interop.Outlook.MailItem;
+            null, explorer, null) as Microsoft.Office.Interop.Outlook.MailItem;
             if (inlineResponse == null)
             {
                 return;

@@ -65,7 +65,7 @@ namespace Talnevia.CrossFunctions
             catch (FileNotFoundException ex)
             {
                 Logger.write("File Not Found while reading JStorage");
-                return JSValue.Create(""); ;
+                return JSValue.Create("");
             }
             
         }
@@ -85,7 +85,7 @@ namespace Talnevia.CrossFunctions
             catch (System.Exception ex)
             {
                 Logger.write("File Not Found while reading JStorage");
-                return JSValue.Create(""); ;
+                return JSValue.Create("");
             }
         }
     }
@@ -254,7 +254,6 @@ namespace Talnevia.CrossFunctions
                             if (mya.FileName + "<####>" + mya.Size == code1)
                             {
                                 dynamic p = mya.PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37010102");
-                                var codeExists1 = Encoding.UTF8.GetString(p);
                                 result.Add(new AttachmentData()
                                 {
                                     Type = type1,

@@ -94,7 +94,6 @@ namespace Talnevia.CrossFunctions
             //If deployment mode:
             //-> Caching resource
             //-> Only download if version does not match
-            MD5 md5 = MD5.Create();
             string urlKey = Utility.md5(string.Join("_", scripts));
             //We pass to make unique key used for versioning the data
             urlKey = urlKey + "_" + version;
