@@ -11,15 +11,15 @@ namespace AutoItX3Lib
     public interface IAutoItX3
     {
         /// Return type: void
-        ///sStringSendText: BSTR->OLECHAR*
+        ///strSendText: BSTR->OLECHAR*
         ///nMode: int
         [DispId(73)]
         void Send([MarshalAs(UnmanagedType.BStr), In()] string strSendText, [In()] int nMode = 0);
 
         /// Return type: int
-        ///sTitle: BSTR->OLECHAR*
-        ///sText: BSTR->OLECHAR*
-        ///iTimeout: int
+        ///strTitle: BSTR->OLECHAR*
+        ///strText: BSTR->OLECHAR*
+        ///nTimeout: int
         [DispId(107)]
         int WinWaitActive([MarshalAs(UnmanagedType.BStr), In()] string strTitle, [MarshalAs(UnmanagedType.BStr), In()] string strText = "", [In()] int nTimeout = 0);
     }

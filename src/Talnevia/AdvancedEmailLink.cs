@@ -27,10 +27,10 @@ namespace Talnevia
 
             theThread = null;
             this.FormClosed += AdvancedEmailLink_FormClosed;
-            this.Load += AdvancedEmailLink_Load1;
+            this.Load += AdvancedEmailLink_LoadBrowser;
         }
 
-        private void AdvancedEmailLink_Load1(object sender, EventArgs e)
+        private void AdvancedEmailLink_LoadBrowser(object sender, EventArgs e)
         {
             InitBrowser();
             RegisterCrossFunctions();
@@ -88,10 +88,10 @@ namespace Talnevia
                 summary = Talnevia.MessageObjects.FocusingSummary.SummaryId + "<==>" + Talnevia.MessageObjects.FocusingSummary.SummaryType + "<==>" + Talnevia.MessageObjects.FocusingSummary.FirstName + "<==>" + Talnevia.MessageObjects.FocusingSummary.LastName;
             }
             this.browser.ExecuteJavaScriptAndReturnValue("CSharpSetEmailContent('" + MessageObjects.FocusingEmail.EntryID + "', '" + escapeJs(MessageObjects.FocusingEmail.SenderEmailAddress) + "', '" + escapeJs(emailsActual) + "', '" + escapeJs(MessageObjects.FocusingEmail.CC) + "', '" + escapeJs(MessageObjects.FocusingEmail.BCC) + "', '" + subject + "', '" + bodyHTML + "', '" + MessageObjects.FocusingEmail.SentOn + "', '" + body + "', '" + escapeJs(attachments) + "', '" + escapeJs(summary) + "')");
-            this.inCreasePadHeight(MessageObjects.FocusingEmail.Attachments);
+            this.increasePadHeight(MessageObjects.FocusingEmail.Attachments);
         }
 
-        public void inCreasePadHeight(string[][] attachments)
+        public void increasePadHeight(string[][] attachments)
         {
           if(MessageObjects.FocusingEmail.Attachments.Length > 0)
             {

@@ -104,16 +104,16 @@ namespace Talnevia
 
             BrowserView view = new WinFormsBrowserView(this.browser);
             this.Controls.Add((Control)view);
-            var postPopupURL = "";
+            var containerURL = "";
             if (AppData.getCode() != "pri")
             {
-                postPopupURL = AppData.getBaseUrl() + "outlook-container-index-" + AppData.getCode() + ".html";
+                containerURL = AppData.getBaseUrl() + "outlook-container-index-" + AppData.getCode() + ".html";
             }
             else
             {
-                postPopupURL = AppData.getBaseUrl() + "outlook-container-index.html";
+                containerURL = AppData.getBaseUrl() + "outlook-container-index.html";
             }
-            this.browser.LoadURL(postPopupURL);
+            this.browser.LoadURL(containerURL);
 
             var urlDebug = view.Browser.GetRemoteDebuggingURL();
             if(AppData.getEnvironment() == "dev")

@@ -231,10 +231,10 @@ namespace Talnevia
                 return;
             }
             inlineResponse.Display(false);
-            var AutoIt = new AutoItX3();
-            if (AutoIt.WinWaitActive("[REGEXPTITLE:(RE:|FW:).+]", "", 10) == 1)
+            var autoIt = new AutoItX3();
+            if (autoIt.WinWaitActive("[REGEXPTITLE:(RE:|FW:).+]", "", 10) == 1)
             {
-                AutoIt.Send("{ALT}+H+T+M+S");
+                autoIt.Send("{ALT}+H+T+M+S");
             }
         }
 

@@ -19,23 +19,23 @@ namespace Talnevia.CrossFunctions
         {
             JObject input = ParamFormater.format(args);
             var files = input.GetValue("files");
-            var branch = input.GetValue("version");
-            var urlToken = input.GetValue("useCache");
+            var versionToken = input.GetValue("version");
+            var useCacheToken = input.GetValue("useCache");
             List<string> urls = new List<string>();
             string version = "";
             bool useCaching = true;
             string codeScriptString = "";
 
-            if (branch != null)
+            if (versionToken != null)
             {
-                if(branch.Type == JTokenType.String || branch.Type == JTokenType.Integer)
+                if(versionToken.Type == JTokenType.String || versionToken.Type == JTokenType.Integer)
                 {
-                    version = branch.ToString();
+                    version = versionToken.ToString();
                 }
             }
 
-            if (urlToken != null && urlToken.Type == JTokenType.Boolean){
-                useCaching = bool.Parse(urlToken.ToString());
+            if (useCacheToken != null && useCacheToken.Type == JTokenType.Boolean){
+                useCaching = bool.Parse(useCacheToken.ToString());
             }
 
             if (files != null && files.Type == JTokenType.Array)
@@ -246,18 +246,18 @@ namespace Talnevia.CrossFunctions
                     foreach (string code in codeList)
                     {
                         string[] codeLinks = code.Split(new string[] { "<====>" } , StringSplitOptions.None);
-                        string code1 = codeLinks.First();
-                        string type1 = codeLinks[1];
+                        string attachmentCode = codeLinks.First();
+                        string attachmentType = codeLinks[1];
                         string idx = codeLinks[2];
                         foreach (Microsoft.Office.Interop.Outlook.Attachment mya in mymail.Attachments)
                         {
-                            if (mya.FileName + "<####>" + mya.Size == code1)
+                            if (mya.FileName + "<####>" + mya.Size == attachmentCode)
                             {
                                 dynamic p = mya.PropertyAccessor.GetProperty("http://schemas.microsoft.com/mapi/proptag/0x37010102");
                                 result.Add(new AttachmentData()
                                 {
-                                    Type = type1,
-                                    Code = code1,
+                                    Type = attachmentType,
+                                    Code = attachmentCode,
                                     Content = p,
                                     FileIndex = idx
                                 });
